@@ -1,0 +1,6 @@
+namespace taldario.PDFCreator.Setup.GUI.DesignTime
+{
+    internal class DesignTimeSetupStatusProvider : SetupStatusProvider
+    {
+    }
+}

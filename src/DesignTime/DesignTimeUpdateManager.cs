@@ -1,0 +1,8 @@
+using taldario.PDFCreator.Setup.GUI.Manager;
+
+namespace taldario.PDFCreator.Setup.GUI.DesignTime
+{
+    internal partial class DesignTimeUpdateManager : IUpdateManager
+    {
+    }
+}

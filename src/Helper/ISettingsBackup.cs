@@ -1,0 +1,9 @@
+namespace taldario.PDFCreator.Setup.GUI.Helper
+{
+    public interface ISettingsBackup
+    {
+        void StoreSettings();
+
+        void RestoreSettings();
+    }
+}

@@ -1,0 +1,13 @@
+namespace taldario.PDFCreator.Setup.GUI.Interactions
+{
+    public enum MessageResponse
+    {
+        Cancel,
+        MoreInfo,
+        No,
+        OK,
+        Skip,
+        Retry,
+        Yes
+    }
+}

@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.GUI.ViewModels
+{
+    public interface IDirectoryObjectPicker
+    {
+        PickerResult InvokePickUser();
+    }
+}
