@@ -1,5 +1,6 @@
 using taldario.PDFCreator.Setup.Shared.Helper;
 using NLog;
+using ILogger = taldario.PDFCreator.Setup.Shared.Helper.ILogger;
 
 namespace taldario.PDFCreator.Setup.GUI.Helper
 {

@@ -1,0 +1,65 @@
+using System;
+using Microsoft.Win32;
+using NLog;
+using SystemInterface.IO;
+using taldario.PDFCreator.Setup.GUI.Workflow;
+using taldario.PDFCreator.Setup.Helper;
+
+namespace taldario.PDFCreator.Setup.GUI
+{
+    public class PdfArchitectTool : IPdfArchitectTool
+    {
+        private const string UninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\PDF Architect";
+        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+        private readonly IRuntimeFileLocationProvider _runtimeFileLocationProvider;
+        private readonly IFile _file;
+        private readonly IProcessStarter _processStarter;
+        private PdfArchitectParameters _parameters;
+
+        public PdfArchitectTool(IRuntimeFileLocationProvider runtimeFileLocationProvider, IFile file, IProcessStarter processStarter)
+        {
+            _runtimeFileLocationProvider = runtimeFileLocationProvider;
+            _file = file;
+            _processStarter = processStarter;
+        }
+
+        public bool IsInstalled()
+        {
+            using (var key = Registry.LocalMachine.OpenSubKey(UninstallKey))
+                return key != null;
+        }
+
+        /// <summary>
+        /// Starts the copied setup silently and does not wait for it.
+        /// </summary>
+        public void CopyAndInstallInBackground(UserInput userInput)
+        {
+            var installer = CopyInstallerToInstallDir(userInput);
+            if (installer != null)
+                _processStarter.StartWithSameElevation(installer, "/VERYSILENT" + (_parameters == null ? "" : " /cmp=" + _parameters.Cmp));
+        }
+
+        /// <summary>
+        /// Returns the copied setup's path, or null when it could not be copied.
+        /// </summary>
+        public string CopyInstallerToInstallDir(UserInput userInput)
+        {
+            try
+            {
+                var target = PathSafe.Combine(userInput.InstallDirectory, "PDFArchitect-Setup.exe");
+                _file.Copy(_runtimeFileLocationProvider.ArchitectInstallerPath, target, true);
+                return target;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, "Could not copy the PDF Architect setup");
+                return null;
+            }
+        }
+
+        public void SetCmpValues(PdfArchitectParameters parameters)
+        {
+            _parameters = parameters;
+        }
+    }
+}

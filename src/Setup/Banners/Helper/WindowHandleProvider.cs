@@ -1,0 +1,13 @@
+using System;
+using System.Diagnostics;
+
+namespace taldario.PDFCreator.Setup.Banners.Helper
+{
+    public class WindowHandleProvider
+    {
+        public IntPtr GetMainWindowHandle()
+        {
+            return Process.GetCurrentProcess().MainWindowHandle;
+        }
+    }
+}

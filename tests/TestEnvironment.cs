@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using Microsoft.Win32;
+using SystemWrapper.IO;
+using taldario.PDFCreator.Setup.GUI;
+using taldario.PDFCreator.Setup.GUI.Helper;
+using taldario.PDFCreator.Setup.GUI.Installer;
+using taldario.PDFCreator.Setup.Helper;
+using taldario.PDFCreator.Setup.Shared.Helper;
+using Translatable;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace taldario.PDFCreator.Setup.GUI.Tests
+{
+    /// <summary>
+    /// Resets the registry keys that setup and the stand-ins write, and joins the classes as
+    /// Program does.
+    /// </summary>
+    public abstract class TestEnvironment
+    {
+        public const string UninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
+        public const string PrintersKey = @"SYSTEM\CurrentControlSet\Control\Print\Printers";
+
+        protected TestEnvironment()
+        {
+            foreach (var key in new[] { PrintersKey, UninstallKey, @"SOFTWARE\taldario" })
+                Registry.LocalMachine.DeleteSubKeyTree(key, false);
+            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\taldario", false);
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            InstallDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "PDFCreator");
+        }
+
+        protected string InstallDir { get; }
+
+        protected static void AddPrinter(string name, string port)
+        {
+            using (var key = Registry.LocalMachine.CreateSubKey(PrintersKey + "\\" + name))
+            {
+                key.SetValue("Name", name);
+                key.SetValue("Port", port);
+                key.Flush();
+            }
+        }
+
+        protected static string PortApplication(string printer)
+        {
+            using (var key = Registry.LocalMachine.OpenSubKey(PrintersKey + "\\" + printer))
+                return key?.GetValue("PortApplication") as string;
+        }
+
+        protected static PrinterInstaller CreatePrinterInstaller(IRuntimeFileLocationProvider fileLocations) =>
+            new PrinterInstaller(fileLocations, new ProfessionalEditionProperties(), new ProcessStarter(), new PrinterHelper(), new FileWrap());
+
+        protected static SetupRunner CreateSetupRunner(IRuntimeFileLocationProvider fileLocations)
+        {
+            var loggingHelper = new LoggingHelper();
+            loggingHelper.InitLogging();
+            var editionProperties = new ProfessionalEditionProperties();
+            return new SetupRunner(fileLocations, new SetupParamsHelper(), new InnoSetupHelper(NLogLogger.CreateLogger()), new PrinterHelper(),
+                CreatePrinterInstaller(fileLocations), new SettingsBackup(), new PdfArchitectTool(fileLocations, new FileWrap(), new ProcessStarter()),
+                editionProperties, new UserInputHelper(editionProperties, new DefaultInstallPathProvider(new SystemWrapper.EnvironmentWrap())),
+                new TranslationFactory(), loggingHelper);
+        }
+
+        protected class FileLocations : IRuntimeFileLocationProvider
+        {
+            private readonly RuntimeFileLocationProvider _real = new RuntimeFileLocationProvider();
+            public string ArchitectInstallerPath => _real.ArchitectInstallerPath;
+            public string PrinterHelperPath { get; set; } = new RuntimeFileLocationProvider().PrinterHelperPath;
+            public string MsiFilePath { get; set; } = new RuntimeFileLocationProvider().MsiFilePath;
+        }
+    }
+}
