@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using NLog;
 using taldario.PDFCreator.Setup.GUI.Helper;
@@ -23,54 +24,38 @@ namespace taldario.PDFCreator.Setup.GUI
 
         public void Evaluate(UserInput userInput, string[] commandlineArgs)
         {
+            var parameters = new Dictionary<string, Action<string>>(StringComparer.OrdinalIgnoreCase)
+            {
+                { CommandLineParameters.Lang, v => userInput.LanguageIso2LetterCode = v },
+                { CommandLineParameters.PDFCreatorLicenseKey, v => userInput.LicenseKey = _licenseKeySyntaxChecker.NormalizeLicenseKey(v) },
+                { CommandLineParameters.NoIcons, v => userInput.DesktopShortcutIsSelected = false },
+                { CommandLineParameters.ProxyName, v => userInput.ProxySettings.ProxyAddress = v },
+                { CommandLineParameters.ProxyUsername, v => userInput.ProxySettings.ProxyUsername = v },
+                { CommandLineParameters.ProxyPassword, v => userInput.ProxySettings.ProxyPassword = v },
+                { CommandLineParameters.Dir, v => userInput.InstallDirectory = _installDirectoryHelper.EnsurePDFCreatorFolder(v) },
+                { CommandLineParameters.Silent, v => userInput.Silent = true },
+                { CommandLineParameters.VerySilent, v => userInput.VerySilent = true },
+                { CommandLineParameters.ServiceUsername, v => userInput.ServiceUsername = v },
+                { CommandLineParameters.ServicePassword, v => userInput.ServicePassword = v },
+                { CommandLineParameters.Components, v => SelectComponents(userInput, v.ToUpperInvariant().Split(',').Select(f => f.Trim()).ToList()) }
+            };
+
             foreach (var arg in commandlineArgs)
             {
                 var separator = arg.IndexOf('=');
                 var name = (separator < 0 ? arg : arg.Substring(0, separator)).TrimStart('/', '-');
-                var value = separator < 0 ? "" : arg.Substring(separator + 1).Trim('"');
-
-                if (!Apply(userInput, name.ToLowerInvariant(), value))
+                if (parameters.TryGetValue(name, out var apply))
+                    apply(separator < 0 ? "" : arg.Substring(separator + 1).Trim('"'));
+                else
                     Logger.Warn("Unknown command line parameter: " + arg);
             }
         }
 
-        private bool Apply(UserInput userInput, string name, string value)
+        private static void SelectComponents(UserInput userInput, List<string> features)
         {
-            bool Is(string parameter) => name == parameter.ToLowerInvariant();
-
-            if (Is(CommandLineParameters.Lang))
-                userInput.LanguageIso2LetterCode = value;
-            else if (Is(CommandLineParameters.PDFCreatorLicenseKey))
-                userInput.LicenseKey = _licenseKeySyntaxChecker.NormalizeLicenseKey(value);
-            else if (Is(CommandLineParameters.NoIcons))
-                userInput.DesktopShortcutIsSelected = false;
-            else if (Is(CommandLineParameters.ProxyName))
-                userInput.ProxySettings.ProxyAddress = value;
-            else if (Is(CommandLineParameters.ProxyUsername))
-                userInput.ProxySettings.ProxyUsername = value;
-            else if (Is(CommandLineParameters.ProxyPassword))
-                userInput.ProxySettings.ProxyPassword = value;
-            else if (Is(CommandLineParameters.Dir))
-                userInput.InstallDirectory = _installDirectoryHelper.EnsurePDFCreatorFolder(value);
-            else if (Is(CommandLineParameters.Silent))
-                userInput.Silent = true;
-            else if (Is(CommandLineParameters.VerySilent))
-                userInput.VerySilent = true;
-            else if (Is(CommandLineParameters.ServiceUsername))
-                userInput.ServiceUsername = value;
-            else if (Is(CommandLineParameters.ServicePassword))
-                userInput.ServicePassword = value;
-            else if (Is(CommandLineParameters.Components))
-            {
-                var features = value.Split(',').Select(f => f.Trim().ToUpperInvariant()).ToList();
-                userInput.HotFolderIsSelected = features.Contains("HOTFOLDER");
-                userInput.Images2PdfIsSelected = features.Contains("IMAGES2PDF");
-                userInput.DesktopShortcutIsSelected = features.Contains("DESKTOP_SHORTCUT");
-            }
-            else
-                return false;
-
-            return true;
+            userInput.HotFolderIsSelected = features.Contains("HOTFOLDER");
+            userInput.Images2PdfIsSelected = features.Contains("IMAGES2PDF");
+            userInput.DesktopShortcutIsSelected = features.Contains("DESKTOP_SHORTCUT");
         }
     }
 }

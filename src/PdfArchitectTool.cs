@@ -29,9 +29,6 @@ namespace taldario.PDFCreator.Setup.GUI
                 return key != null;
         }
 
-        /// <summary>
-        /// Starts the copied setup silently and does not wait for it.
-        /// </summary>
         public void CopyAndInstallInBackground(UserInput userInput)
         {
             var installer = CopyInstallerToInstallDir(userInput);
@@ -39,9 +36,6 @@ namespace taldario.PDFCreator.Setup.GUI
                 _processStarter.StartWithSameElevation(installer, "/VERYSILENT" + (_parameters == null ? "" : " /cmp=" + _parameters.Cmp));
         }
 
-        /// <summary>
-        /// Returns the copied setup's path, or null when it could not be copied.
-        /// </summary>
         public string CopyInstallerToInstallDir(UserInput userInput)
         {
             try
@@ -57,9 +51,6 @@ namespace taldario.PDFCreator.Setup.GUI
             }
         }
 
-        public void SetCmpValues(PdfArchitectParameters parameters)
-        {
-            _parameters = parameters;
-        }
+        public void SetCmpValues(PdfArchitectParameters parameters) => _parameters = parameters;
     }
 }

@@ -14,9 +14,6 @@ namespace taldario.PDFCreator.Setup.GUI
             _defaultInstallPathProvider = defaultInstallPathProvider;
         }
 
-        /// <summary>
-        /// Clears every component that the edition does not offer.
-        /// </summary>
         public void ApplyRestrictions(UserInput userInput)
         {
             userInput.HotFolderIsSelected &= _editionProperties.OfferHotFolder;

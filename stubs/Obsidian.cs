@@ -37,17 +37,16 @@ namespace taldario.Obsidian.Trigger
 {
     public interface IInteractionRequest
     {
-        void Raise<T>(T interaction, Action<T> callback = null) where T : IInteraction;
+        void Raise<T>(T interaction) where T : IInteraction;
     }
 
     public class InteractionRequest : IInteractionRequest
     {
         public event Action<IInteraction> Raised;
 
-        public void Raise<T>(T interaction, Action<T> callback = null) where T : IInteraction
+        public void Raise<T>(T interaction) where T : IInteraction
         {
             Raised?.Invoke(interaction);
-            callback?.Invoke(interaction);
         }
     }
 }

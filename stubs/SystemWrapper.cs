@@ -10,13 +10,11 @@ namespace SystemInterface
 {
     public interface IDateTime
     {
-        DateTime DateTimeInstance { get; }
     }
 
     public interface IEnvironment
     {
         void Exit(int exitCode);
-        string GetFolderPath(Environment.SpecialFolder folder);
     }
 }
 
@@ -63,14 +61,13 @@ namespace SystemWrapper
 {
     public class DateTimeWrap : IDateTime
     {
-        public DateTimeWrap(DateTime dateTime) => DateTimeInstance = dateTime;
-        public DateTime DateTimeInstance { get; }
+        private readonly DateTime _dateTime;
+        public DateTimeWrap(DateTime dateTime) => _dateTime = dateTime;
     }
 
     public class EnvironmentWrap : IEnvironment
     {
         public void Exit(int exitCode) => Environment.Exit(exitCode);
-        public string GetFolderPath(Environment.SpecialFolder folder) => Environment.GetFolderPath(folder);
     }
 }
 

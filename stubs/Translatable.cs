@@ -19,16 +19,10 @@ namespace Translatable
     {
         public event EventHandler TranslationChanged;
 
-        public string LanguageCode { get; private set; } = "en";
-
         public T CreateTranslation<T>() where T : ITranslatable, new() => new T();
 
         public T UpdateOrCreateTranslation<T>(T translation) where T : ITranslatable, new() => CreateTranslation<T>();
 
-        public void ChangeLanguage(string languageCode)
-        {
-            LanguageCode = languageCode;
-            TranslationChanged?.Invoke(this, EventArgs.Empty);
-        }
+        public void ChangeLanguage(string languageCode) => TranslationChanged?.Invoke(this, EventArgs.Empty);
     }
 }

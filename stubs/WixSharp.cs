@@ -58,19 +58,13 @@ namespace WixSharp.UI
         public int MsiErrorCode { get; private set; }
         public string CurrentActionName { get; private set; }
         public int ProgressCurrentPosition { get; private set; }
-        public int ProgressTotal { get; private set; } = 3;
+        public int ProgressTotal { get; } = 3;
 
         private string Value(string name) => _package.FirstOrDefault(p => p.Key == name).Value;
 
         public void StartInstall(string args)
         {
-            var properties = Regex.Matches(args ?? "", "(\\w+)=\"((?:[^\"]|\"\")*)\"|(\\w+)=(\\S*)").Cast<Match>()
-                .ToDictionary(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[3].Value,
-                              m => m.Groups[1].Success ? m.Groups[2].Value.Replace("\"\"", "\"") : m.Groups[4].Value);
             Log("Command line: " + args);
-            foreach (var p in properties)
-                Log($"Property(S): {p.Key} = {p.Value}");
-
             if (ProductVersion == null)
             {
                 Log("Could not open the installation package " + _msiFile);
@@ -80,8 +74,9 @@ namespace WixSharp.UI
             {
                 Step("InstallFiles", () =>
                 {
-                    if (properties.TryGetValue("INSTALLDIR", out var installDir))
-                        Directory.CreateDirectory(installDir);
+                    var installDir = Regex.Match(args ?? "", "INSTALLDIR=\"([^\"]*)\"");
+                    if (installDir.Success)
+                        Directory.CreateDirectory(installDir.Groups[1].Value);
                 });
                 Step("WriteRegistryValues", () =>
                 {

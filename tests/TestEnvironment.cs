@@ -1,23 +1,7 @@
-using System;
-using System.IO;
-using Microsoft.Win32;
-using SystemWrapper.IO;
-using taldario.PDFCreator.Setup.GUI;
-using taldario.PDFCreator.Setup.GUI.Helper;
-using taldario.PDFCreator.Setup.GUI.Installer;
-using taldario.PDFCreator.Setup.Helper;
-using taldario.PDFCreator.Setup.Shared.Helper;
-using Translatable;
-using Xunit;
-
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace taldario.PDFCreator.Setup.GUI.Tests
 {
-    /// <summary>
-    /// Resets the registry keys that setup and the stand-ins write, and joins the classes as
-    /// Program does.
-    /// </summary>
     public abstract class TestEnvironment
     {
         public const string UninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
@@ -60,7 +44,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             var editionProperties = new ProfessionalEditionProperties();
             return new SetupRunner(fileLocations, new SetupParamsHelper(), new InnoSetupHelper(NLogLogger.CreateLogger()), new PrinterHelper(),
                 CreatePrinterInstaller(fileLocations), new SettingsBackup(), new PdfArchitectTool(fileLocations, new FileWrap(), new ProcessStarter()),
-                editionProperties, new UserInputHelper(editionProperties, new DefaultInstallPathProvider(new SystemWrapper.EnvironmentWrap())),
+                editionProperties, new UserInputHelper(editionProperties, new DefaultInstallPathProvider()),
                 new TranslationFactory(), loggingHelper);
         }
 

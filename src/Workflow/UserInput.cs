@@ -24,15 +24,9 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         public string ProxyPassword { get; set; }
     }
 
-    /// <summary>
-    /// Campaign value handed to the PDF Architect setup: where the user chose it.
-    /// </summary>
     public class PdfArchitectParameters
     {
-        public PdfArchitectParameters(string cmp)
-        {
-            Cmp = cmp;
-        }
+        public PdfArchitectParameters(string cmp) => Cmp = cmp;
 
         public string Cmp { get; }
     }

@@ -5,9 +5,6 @@ namespace taldario.PDFCreator.Setup.Banners.Helper
 {
     public class WindowHandleProvider
     {
-        public IntPtr GetMainWindowHandle()
-        {
-            return Process.GetCurrentProcess().MainWindowHandle;
-        }
+        public IntPtr GetMainWindowHandle() => Process.GetCurrentProcess().MainWindowHandle;
     }
 }

@@ -7,9 +7,6 @@ namespace taldario.PDFCreator.Setup.Helper.Translations
 {
     public interface ITranslationHelper
     {
-        /// <summary>
-        /// Two-letter language codes that setup offers.
-        /// </summary>
         IList<string> AvailableLanguages { get; }
         void SetLanguage(string languageIso2LetterCode);
     }
@@ -18,18 +15,12 @@ namespace taldario.PDFCreator.Setup.Helper.Translations
     {
         private readonly TranslationFactory _translationFactory;
 
-        public TranslationHelper(TranslationFactory translationFactory)
-        {
-            _translationFactory = translationFactory;
-        }
+        public TranslationHelper(TranslationFactory translationFactory) => _translationFactory = translationFactory;
 
         public IList<string> AvailableLanguages { get; } = CultureInfo.GetCultures(CultureTypes.NeutralCultures)
             .Select(c => c.TwoLetterISOLanguageName).Where(c => c.Length == 2).Distinct().OrderBy(c => c).ToList();
 
-        public void SetLanguage(string languageIso2LetterCode)
-        {
-            _translationFactory.ChangeLanguage(languageIso2LetterCode);
-        }
+        public void SetLanguage(string languageIso2LetterCode) => _translationFactory.ChangeLanguage(languageIso2LetterCode);
     }
 
     public class DesignTimeTranslationHelper : ITranslationHelper

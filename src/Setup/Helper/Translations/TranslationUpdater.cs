@@ -15,9 +15,6 @@ namespace taldario.PDFCreator.Setup.Helper.Translations
         void Clear();
     }
 
-    /// <summary>
-    /// Sets each registered view model's translation, and sets it anew when the language changes.
-    /// </summary>
     public class TranslationUpdater : ITranslationUpdater
     {
         private readonly ITranslationFactory _translationFactory;
@@ -36,9 +33,6 @@ namespace taldario.PDFCreator.Setup.Helper.Translations
             _updates.Add(Update);
         }
 
-        public void Clear()
-        {
-            _updates.Clear();
-        }
+        public void Clear() => _updates.Clear();
     }
 }

@@ -15,10 +15,7 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
     {
         private readonly ILogger _logger;
 
-        public Downloader(ILogger logger)
-        {
-            _logger = logger;
-        }
+        public Downloader(ILogger logger) => _logger = logger;
 
         public async Task<string> DownloadStringAsync(string url)
         {

@@ -7,18 +7,12 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
         bool IsPdfcreatorInnoSetupInstalled();
     }
 
-    /// <summary>
-    /// Finds an install of the old Inno Setup based setup by its uninstall key.
-    /// </summary>
     public class InnoSetupHelper : IInnoSetupHelper
     {
         private const string InnoSetupUninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\PDFCreator_is1";
         private readonly ILogger _logger;
 
-        public InnoSetupHelper(ILogger logger)
-        {
-            _logger = logger;
-        }
+        public InnoSetupHelper(ILogger logger) => _logger = logger;
 
         public bool IsPdfcreatorInnoSetupInstalled()
         {

@@ -8,15 +8,9 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
         ILicenseChecker BuildLicenseChecker();
     }
 
-    /// <summary>
-    /// Builds the licence validator's checker with no stored activation.
-    /// </summary>
     public class EmptyLicenseCheckerBuilder : ILicenseCheckerBuilder
     {
-        public ILicenseChecker BuildLicenseChecker()
-        {
-            return new LicenseChecker();
-        }
+        public ILicenseChecker BuildLicenseChecker() => new LicenseChecker();
     }
 
     public interface ILicenseStatusHelper

@@ -1,12 +1,4 @@
-using System.IO;
-using System.Threading.Tasks;
-using Microsoft.Win32;
-using taldario.PDFCreator.Setup.GUI.Workflow;
-using taldario.PDFCreator.Setup.Shared;
-using taldario.PDFCreator.Setup.Shared.Helper;
-using Xunit;
-
-namespace taldario.PDFCreator.Setup.GUI.Tests.Installer
+namespace taldario.PDFCreator.Setup.GUI.Tests
 {
     public class SetupRunnerTests : TestEnvironment
     {
@@ -22,9 +14,9 @@ namespace taldario.PDFCreator.Setup.GUI.Tests.Installer
             Assert.Equal(ExitReason.Success, result.ExitReason);
             Assert.Equal(SetupResult.Success, result.SetupResult);
             var log = File.ReadAllText(Path.Combine(InstallDir, "PDFCreator-Setup.log"));
-            Assert.Contains("ADDLOCAL = MAINPROGRAM,HOTFOLDER", log);
-            Assert.Contains("INSTALLDIR = " + InstallDir, log);
-            Assert.Contains("LICENSEKEY = KEY", log);
+            Assert.Contains("ADDLOCAL=\"MAINPROGRAM,HOTFOLDER\"", log);
+            Assert.Contains("INSTALLDIR=\"" + InstallDir + "\"", log);
+            Assert.Contains("LICENSEKEY=\"KEY\"", log);
             Assert.Equal(new[] { "PDFCreator" }, new PrinterHelper().GetPdfCreatorPrinters());
             Assert.Equal(Path.Combine(InstallDir, "PDFCreator.exe"), PortApplication("PDFCreator"));
             Assert.Equal("de", Registry.LocalMachine.OpenSubKey(ProjectConstants.RegistrySettingsPath).GetValue("SetupLanguage"));

@@ -1,10 +1,4 @@
-using System.IO;
-using Microsoft.Win32;
-using SystemWrapper.IO;
-using taldario.PDFCreator.Setup.GUI.Helper;
-using Xunit;
-
-namespace taldario.PDFCreator.Setup.GUI.Tests.Helper
+namespace taldario.PDFCreator.Setup.GUI.Tests
 {
     public class HelperTests : TestEnvironment
     {

@@ -1,10 +1,4 @@
-using System.IO;
-using System.Linq;
-using System.Threading.Tasks;
-using taldario.PDFCreator.Setup.Shared.Helper;
-using Xunit;
-
-namespace taldario.PDFCreator.Setup.GUI.Tests.Installer
+namespace taldario.PDFCreator.Setup.GUI.Tests
 {
     public class PrinterInstallerTests : TestEnvironment
     {

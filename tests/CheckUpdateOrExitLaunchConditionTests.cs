@@ -1,14 +1,4 @@
-using System.Collections.Generic;
-using Microsoft.Win32;
-using taldario.Obsidian;
-using taldario.PDFCreator.Setup.GUI.Helper;
-using taldario.PDFCreator.Setup.GUI.Interactions;
-using taldario.PDFCreator.Setup.GUI.LaunchConditions;
-using taldario.PDFCreator.Setup.Shared.Helper;
-using Translatable;
-using Xunit;
-
-namespace taldario.PDFCreator.Setup.GUI.Tests.LaunchConditions
+namespace taldario.PDFCreator.Setup.GUI.Tests
 {
     public class CheckUpdateOrExitLaunchConditionTests : TestEnvironment
     {
