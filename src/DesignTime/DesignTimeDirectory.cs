@@ -14,6 +14,10 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
         /// Design-time IDirectory. No member touches the file system, so designer previews never
         /// read or change real folders.
         /// </summary>
+        public void CreateDirectory(string path)
+        {
+        }
+
         public void Delete(string path)
         {
         }
