@@ -28,6 +28,8 @@ namespace taldario.PDFCreator.Setup.GUI
         [STAThread]
         public static int Main(string[] args)
         {
+            // The setup log is written beside the exe and read back from the current directory.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             var loggingHelper = new LoggingHelper();
             loggingHelper.InitLogging();
             var logger = NLogLogger.CreateLogger();

@@ -43,12 +43,11 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
     public abstract class WorkflowViewModelBase<TTranslation> : ViewModelBase<TTranslation>, IWorkflowViewModel where TTranslation : ITranslatable, new()
     {
         private TaskCompletionSource<bool> _stepFinished;
+        private UserInput _userInput;
 
         protected WorkflowViewModelBase(ITranslationUpdater translationUpdater) : base(translationUpdater)
         {
         }
-
-        private UserInput _userInput;
 
         public UserInput UserInput
         {
