@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Microsoft.Win32;
 using NLog;
 using SystemInterface.IO;
@@ -40,8 +41,9 @@ namespace taldario.PDFCreator.Setup.GUI
         {
             try
             {
-                var target = PathSafe.Combine(userInput.InstallDirectory, "PDFArchitect-Setup.exe");
-                _file.Copy(_runtimeFileLocationProvider.ArchitectInstallerPath, target, true);
+                var source = _runtimeFileLocationProvider.ArchitectInstallerPath;
+                var target = PathSafe.Combine(userInput.InstallDirectory, Path.GetFileName(source));
+                _file.Copy(source, target, true);
                 return target;
             }
             catch (Exception ex)

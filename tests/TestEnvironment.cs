@@ -50,10 +50,10 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
 
         protected class FileLocations : IRuntimeFileLocationProvider
         {
-            private readonly RuntimeFileLocationProvider _real = new RuntimeFileLocationProvider();
-            public string ArchitectInstallerPath => _real.ArchitectInstallerPath;
-            public string PrinterHelperPath { get; set; } = new RuntimeFileLocationProvider().PrinterHelperPath;
-            public string MsiFilePath { get; set; } = new RuntimeFileLocationProvider().MsiFilePath;
+            private static readonly RuntimeFileLocationProvider Real = new RuntimeFileLocationProvider();
+            public string ArchitectInstallerPath => Real.ArchitectInstallerPath;
+            public string PrinterHelperPath { get; set; } = Real.PrinterHelperPath;
+            public string MsiFilePath { get; set; } = Real.MsiFilePath;
         }
     }
 }
