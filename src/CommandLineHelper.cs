@@ -7,9 +7,6 @@ using taldario.PDFCreator.Setup.GUI.Workflow;
 
 namespace taldario.PDFCreator.Setup.GUI
 {
-    /// <summary>
-    /// Reads Inno Setup style switches, /Name or /Name=value, with case-insensitive names.
-    /// </summary>
     public class CommandLineHelper : ICommandLineHelper
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();

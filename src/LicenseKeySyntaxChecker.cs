@@ -4,9 +4,6 @@ using taldario.LicenseValidator.Interface.Tools;
 
 namespace taldario.PDFCreator.Setup.GUI
 {
-    /// <summary>
-    /// A licence key is six groups of five letters or digits joined by dashes.
-    /// </summary>
     public class LicenseKeySyntaxChecker : ILicenseKeySyntaxChecker
     {
         private static readonly Regex KeyPattern = new Regex("^([A-Z0-9]{5}-){5}[A-Z0-9]{5}$");

@@ -8,10 +8,6 @@ using taldario.PDFCreator.Setup.Shared.Helper;
 
 namespace taldario.PDFCreator.Setup.GUI
 {
-    /// <summary>
-    /// Installs with no window: licence, install directory and service logon are checked in this
-    /// order, and the first failure ends setup.
-    /// </summary>
     public class VerySilentInstaller : IVerySilentInstaller
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();

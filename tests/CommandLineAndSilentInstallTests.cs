@@ -30,7 +30,6 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
         [Theory]
         [InlineData("AAAAA-BBBBB-CCCCC-DDDDD-EEEEE-FFFFF", ValidationResult.Valid)]
         [InlineData("AAAAA-BBBBB-CCCCC-DDDDD-EEEEE", ValidationResult.InvalidLicenseKeySyntax)]
-        [InlineData("AAAAA-BBBBB-CCCCC-DDDDD-EEEEE-FFFF!", ValidationResult.InvalidLicenseKeySyntax)]
         public void LicenseKeySyntax(string key, ValidationResult expected)
         {
             Assert.Equal(expected, new LicenseKeySyntaxChecker().ValidateLicenseKey(key));

@@ -8,10 +8,6 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
         List<string> GetPdfCreatorPrinters();
     }
 
-    /// <summary>
-    /// Reads the printers where the spooler keeps them and returns the names of those on the
-    /// PDFCreator port.
-    /// </summary>
     public class PrinterHelper : IPrinterHelper
     {
         private const string PrintersKey = @"SYSTEM\CurrentControlSet\Control\Print\Printers";
