@@ -50,7 +50,7 @@ namespace SystemInterface.IO
 
 namespace SystemInterface.Diagnostics
 {
-    public interface IProcess
+    public interface IProcess : IDisposable
     {
         int ExitCode { get; }
         void WaitForExit();
@@ -102,5 +102,6 @@ namespace SystemWrapper.Diagnostics
         public ProcessWrap(Process process) => _process = process;
         public int ExitCode => _process.ExitCode;
         public void WaitForExit() => _process.WaitForExit();
+        public void Dispose() => _process.Dispose();
     }
 }

@@ -17,6 +17,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             Assert.Contains("ADDLOCAL=\"MAINPROGRAM,HOTFOLDER\"", log);
             Assert.Contains("INSTALLDIR=\"" + InstallDir + "\"", log);
             Assert.Contains("LICENSEKEY=\"KEY\"", log);
+            Assert.DoesNotMatch("arguments:.*\"KEY\"", log);
             Assert.Equal(new[] { "PDFCreator" }, new PrinterHelper().GetPdfCreatorPrinters());
             Assert.Equal(Path.Combine(InstallDir, "PDFCreator.exe"), PortApplication("PDFCreator"));
             Assert.Equal("de", Registry.LocalMachine.OpenSubKey(ProjectConstants.RegistrySettingsPath).GetValue("SetupLanguage"));

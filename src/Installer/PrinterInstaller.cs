@@ -54,13 +54,14 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
 
                 _logger.Info("Running PrinterHelper with arguments: {0}", startInfo.Arguments);
 
-                var process = _processStarter.StartWithSameElevation(startInfo);
+                using (var process = _processStarter.StartWithSameElevation(startInfo))
+                {
+                    process.WaitForExit();
 
-                process.WaitForExit();
+                    _logger.Info("PrinterHelper returned with exit code {0}", process.ExitCode);
 
-                _logger.Info("PrinterHelper returned with exit code {0}", process.ExitCode);
-
-                return process.ExitCode == 0;
+                    return process.ExitCode == 0;
+                }
             });
         }
 

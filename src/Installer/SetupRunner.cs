@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Translatable;
 using WixSharp;
@@ -138,6 +139,10 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             msiSetup.ActionStarted += (sender, a) => UpdateInstallAction(msiSetup.CurrentActionName);
             msiSetup.ProgressChanged += (sender, a) => HandleMsiProgressChanged(msiSetup);
 
+            // Must run before StartInstall so the printers and settings are captured before the
+            // MSI changes them.
+            await RunPreInstallTasks(userInput);
+
             var args = _setupParamsHelper.GetSetupArgs(userInput);
             if (_innoSetupHelper.IsPdfcreatorInnoSetupInstalled())
             {
@@ -147,15 +152,11 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                 args += " UPDATEPRINTER=TRUE";
             }
 
-            _logger.Info("MSI arguments: " + args);
+            _logger.Info("MSI arguments: " + Regex.Replace(args, "(PASSWORD|LICENSEKEY)=\"(\"\"|[^\"])*\"", "$1=\"***\""));
 
             // SetupComplete completes this source, so awaiting it waits for the MSI to finish
             // without blocking the caller.
             var tcs = new TaskCompletionSource<bool>();
-
-            // Must run before StartInstall so the printers and settings are captured before the
-            // MSI changes them.
-            await RunPreInstallTasks(userInput);
 
             UpdateCurrentAction(_translation.InstallingPDFCreator);
 
@@ -228,7 +229,8 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             {
                 // If the key does not exist, OpenSubKey returns null and nothing is written.
                 // Exceptions are only logged.
-                Registry.LocalMachine.OpenSubKey(ProjectConstants.RegistrySettingsPath, true)?.SetValue("SetupLanguage", userInput.LanguageIso2LetterCode);
+                using (var key = Registry.LocalMachine.OpenSubKey(ProjectConstants.RegistrySettingsPath, true))
+                    key?.SetValue("SetupLanguage", userInput.LanguageIso2LetterCode);
             }
             catch (Exception e)
             {
