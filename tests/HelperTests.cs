@@ -35,7 +35,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             File.WriteAllText(Path.Combine(InstallDir, "file"), "");
 
             Assert.True(helper.CheckAccess(InstallDir));
-            Assert.False(Directory.Exists(Path.Combine(InstallDir, "temp")));
+            Assert.Single(Directory.GetFileSystemEntries(InstallDir));
             Assert.False(helper.CheckAccess(Path.Combine(InstallDir, "file")));
         }
     }

@@ -59,6 +59,20 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             Assert.Equal(ExitReason.Success, _status.Status.ExitReason);
         }
 
+        [Fact]
+        public async Task CheckMsi_WaitsForTheOtherSetup_AndFreesItsMutex()
+        {
+            using (var msi = new Mutex(true, @"Global\_MSIExecute"))
+            {
+                var checkMsi = new CheckMsiViewModel(_translationUpdater, new MutexHelper());
+                Assert.True(checkMsi.IsStepRequired(new UserInput()));
+                var step = checkMsi.ExecuteWorkflowStep(new UserInput());
+                msi.ReleaseMutex();
+                await step;
+                Assert.True(msi.WaitOne(0));
+            }
+        }
+
         private FreeFinalViewModel CreateFinal() => new FreeFinalViewModel(_translationUpdater, new UrlOpenCommand(_processStarter),
             new PDFCreatorVersionHelper(), new ProfessionalEditionProperties(), new BannerManagerDefault(), _status, _processStarter);
 

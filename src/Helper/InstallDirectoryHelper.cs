@@ -35,14 +35,14 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         }
 
         /// <summary>
-        /// Tests write access by creating and deleting a "temp" subfolder. Any exception counts as
-        /// no access.
+        /// Tests write access by creating and deleting a new subfolder. Any exception counts as no
+        /// access.
         /// </summary>
         public bool CheckAccess(string installDirectory)
         {
             try
             {
-                var p = PathSafe.Combine(installDirectory, "temp");
+                var p = PathSafe.Combine(installDirectory, Guid.NewGuid().ToString("N"));
                 _directory.CreateDirectory(p);
                 _directory.Delete(p);
                 return true;

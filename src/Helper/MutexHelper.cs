@@ -54,6 +54,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
                     using (mutex)
                     {
                         mutex.WaitOne();
+                        mutex.ReleaseMutex();
                         _logger.Debug("MSI Mutex was released");
                     }
                 }

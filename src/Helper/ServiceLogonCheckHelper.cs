@@ -8,6 +8,9 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         [DllImport("advapi32.dll", SetLastError = true)]
         private static extern bool LogonUser(string pszUsername, string pszDomain, string pszPassword, int dwLogonType, int dwLogonProvider, ref IntPtr phToken);
 
+        [DllImport("kernel32.dll")]
+        private static extern bool CloseHandle(IntPtr hObject);
+
         /// <summary>
         /// Tries a service-type logon with the given credentials. True means the account and
         /// password were accepted for that logon type.
@@ -28,7 +31,9 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
                 domaim = "";
             }
 
-            return LogonUser(username, domaim, password, (int)LogonType.Service, (int)LogonProvider.Default, ref pToken);
+            var canLogon = LogonUser(username, domaim, password, (int)LogonType.Service, (int)LogonProvider.Default, ref pToken);
+            CloseHandle(pToken);
+            return canLogon;
         }
 
         /// <summary>
