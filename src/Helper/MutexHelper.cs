@@ -10,18 +10,18 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
-        /// Returns true only when this call created the mutex, and false when the name already
-        /// existed or creation threw. The mutex is disposed right away.
+        /// Returns true only when the name already existed, and false when this call created the
+        /// mutex or creation threw. The mutex is disposed right away.
         /// </summary>
         public bool Exists(string mutexName)
         {
             try
             {
-                var (mutex, alreadyLocked) = GetMutex(mutexName);
+                var (mutex, createdNew) = GetMutex(mutexName);
 
                 using (mutex)
                 {
-                    bool exists = !alreadyLocked;
+                    bool exists = !createdNew;
                     _logger.Debug("Mutex exists: " + exists);
                     return exists;
                 }
@@ -32,12 +32,12 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             }
         }
 
-        private (Mutex mutex, bool alreadyLocked) GetMutex(string mutexName)
+        private (Mutex mutex, bool createdNew) GetMutex(string mutexName)
         {
-            bool mutexAlreadyExists;
-            var mutex = new Mutex(false, mutexName, out mutexAlreadyExists);
+            bool createdNew;
+            var mutex = new Mutex(false, mutexName, out createdNew);
 
-            return (mutex, mutexAlreadyExists);
+            return (mutex, createdNew);
         }
 
         /// <summary>
