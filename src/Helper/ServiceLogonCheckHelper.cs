@@ -18,20 +18,20 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         public bool CanLogon(string fullName, string password)
         {
             IntPtr pToken = IntPtr.Zero;
-            string username, domaim;
+            string username, domain;
 
             if (fullName.Contains(@"\"))
             {
                 username = fullName.Split('\\')[1];
-                domaim = fullName.Split('\\')[0];
+                domain = fullName.Split('\\')[0];
             }
             else
             {
                 username = fullName;
-                domaim = "";
+                domain = "";
             }
 
-            var canLogon = LogonUser(username, domaim, password, (int)LogonType.Service, (int)LogonProvider.Default, ref pToken);
+            var canLogon = LogonUser(username, domain, password, (int)LogonType.Service, (int)LogonProvider.Default, ref pToken);
             CloseHandle(pToken);
             return canLogon;
         }
